@@ -6,7 +6,7 @@ public class ButtonTypeCheck : MonoBehaviour
     public bool _inputCaptured;
     public bool _shouldShow = true;
     public bool activated;
-    public ContinueMenu continueMenu;
+    public NewLoadGameMenu continueMenu;
     public CanvasGroup canvasGroup;
 
     // Use this for initialization
@@ -38,14 +38,14 @@ public class ButtonTypeCheck : MonoBehaviour
                     canvasGroup.alpha += Time.deltaTime;
                 }
                 if (_lookat) {
-                    // If both inputs fire in the same frame, the screen check runs last and its
-                    // choice of 0 wins.
+                    // A magnet pull also counts as a screen press, so the screen check only
+                    // counts when the magnet check did not fire in this frame.
                     if (ExtraInput.MagnetPressed()) {
                         PlayerPrefs.SetInt("useMagnet", 1);
                         ExtraInput.useMagnet = true;
                         _inputCaptured = true;
                     }
-                    if (ExtraInput.ScreenPressed()) {
+                    else if (ExtraInput.ScreenPressed()) {
                         PlayerPrefs.SetInt("useMagnet", 0);
                         ExtraInput.useMagnet = false;
                         _inputCaptured = true;

@@ -15,7 +15,7 @@ public class Door : Powerable {
     public float openScale = 5.1f;
     public Collider doorCollider;
     private GvrAudioSource _audio;
-    public DoorSlider slider;
+    public PowerSlider slider;
 
     // Use this for initialization
     void Start () {

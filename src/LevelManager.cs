@@ -94,17 +94,17 @@ public class LevelManager : MonoBehaviour
 
 	}
 
-	static List<Button> _levelButtons;
+	static List<UnityEngine.UI.Button> _levelButtons;
 
 	static void SetEnabledLevelButtons ()
 	{
 
 		//find the buttons once
 		if (_levelButtons == null) {
-			_levelButtons = new List<Button> ();
+			_levelButtons = new List<UnityEngine.UI.Button> ();
 			GameObject[] buttons = GameObject.FindGameObjectsWithTag ("levelButton");
 			foreach (GameObject go in buttons) {
-				Button b = go.GetComponent<Button> ();
+				UnityEngine.UI.Button b = go.GetComponent<UnityEngine.UI.Button> ();
 				_levelButtons.Add (b);
 
 			}

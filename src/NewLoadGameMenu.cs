@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class NewLoadGameMenu : MonoBehaviour {
     public bool shouldShow;
+    public bool activated;
     private CanvasGroup cg;
 
 	// Use this for initialization

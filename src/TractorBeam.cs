@@ -8,6 +8,7 @@ public enum GrabState
     Pulling,
     Held,
     Disabled,
+    Windup,
 }
 
 public class TractorBeam : MonoBehaviour
