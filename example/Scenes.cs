@@ -55,6 +55,7 @@ public static class Scenes
 
         GameObject rig = Child("PlayerRigidBody", player.transform, "playerRigidBody");
         rig.AddComponent<Rigidbody>();
+        rig.AddComponent<Collider>();
         GameObject head = Child("Head", rig.transform);
         head.transform.localPosition = new Vector3(0f, 1.6f, 0f);
         PlayerHealth health = rig.AddComponent<PlayerHealth>();

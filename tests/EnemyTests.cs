@@ -56,4 +56,21 @@ public class EnemyTests : GameTest
         Assert.Equal(1, spawner.killedEnemies);
         Assert.Equal(2, spawner.enemyCount);
     }
+
+    [Fact]
+    public void DifficultyRisesWithKills()
+    {
+        Spawner spawner = Make<Spawner>();
+        Frames(1);
+        int[] steps = { 5, 10, 20, 30 };
+        float[][] expected = { new[] { 6f, 6f, 3f }, new[] { 5f, 7f, 3f }, new[] { 4f, 8f, 2f }, new[] { 4f, 9f, 1f } };
+        for (int i = 0; i < steps.Length; i++)
+        {
+            while (spawner.killedEnemies < steps[i])
+            {
+                spawner.EnemyDied(null);
+            }
+            Assert.Equal(expected[i], new[] { spawner.spawnTime, spawner.maxEnemies, spawner.swarmAttackDelay });
+        }
+    }
 }

@@ -51,4 +51,25 @@ public abstract class GameTest
         go.tag = tag;
         return go.AddComponent<T>();
     }
+
+    /// <summary>A box as the levels hold it: two materials, a rigidbody and a colour for each state.</summary>
+    protected static GrabableObject Box(Vector3 position)
+    {
+        GameObject go = new GameObject("Box");
+        go.tag = "box";
+        go.transform.position = position;
+        go.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<Collider>();
+        go.AddComponent<GvrAudioSource>();
+        GrabableObject box = go.AddComponent<GrabableObject>();
+        box.stateColors = new Color[6];
+        for (int i = 0; i < 6; i++)
+        {
+            box.stateColors[i] = new Color(i / 5f, 0f, 0f);
+        }
+        box.throwClip = new AudioClip();
+        box.collideClip = new AudioClip();
+        return box;
+    }
 }

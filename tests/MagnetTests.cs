@@ -9,19 +9,19 @@ public class MagnetTests : GameTest
         Scenes.Build(0);
         for (int i = 0; i < 100; i++)
         {
-            Input.compass.rawVector = new Vector3(0f, 40f + i * 0.5f, 0f);
+            Input.compass.rawVector = new Vector3(0f, 40f + i * 1.5f, 0f);
             Frames(1);
             Assert.False(ExtraInput.ButtonDown() || ExtraInput.ButtonUp() || ExtraInput.Button());
         }
 
-        Input.compass.rawVector = new Vector3(0f, 90f, 300f);
+        Input.compass.rawVector = new Vector3(0f, 190f, 300f);
         Frames(1);
         Assert.True(ExtraInput.ButtonDown());
         Frames(1);
         Assert.Equal(1, PlayerPrefs.GetInt("useMagnet"));
         Assert.True(ExtraInput.useMagnet);
 
-        Input.compass.rawVector = new Vector3(0f, 90f, 0f);
+        Input.compass.rawVector = new Vector3(0f, 190f, 0f);
         Frames(1);
         Assert.True(ExtraInput.ButtonUp());
         Frames(1);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using VRStep;
 using Xunit;
 
 public class WalkTests : GameTest
@@ -35,5 +36,18 @@ public class WalkTests : GameTest
         options.SetBackwards(true);
         Frames(10);
         Assert.True(rig.position.x < stopped.x - 0.2f);
+    }
+
+    [Fact]
+    public void ChildFollowsOnlyItsParentsPosition()
+    {
+        ChildOnlyPosition child = Make<ChildOnlyPosition>();
+        child.locParent = new GameObject("Parent").transform;
+        child.transform.position = new Vector3(1f, 0f, 0f);
+        Frames(1);
+        child.locParent.position = new Vector3(0f, 0f, 5f);
+        child.locParent.rotation = Quaternion.Euler(0f, 90f, 0f);
+        Frames(1);
+        Assert.True(child.transform.position == new Vector3(1f, 0f, 5f));
     }
 }

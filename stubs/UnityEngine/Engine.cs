@@ -21,6 +21,7 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
+            Input.BeginFrame();
             components.RemoveAll(c => c.destroyed);
             AwakeAll();
             Run("Start");
@@ -34,7 +35,6 @@ namespace UnityEngine
                 }
             }
             Run("Update");
-            Input.EndFrame();
         }
 
         // Destroys every object, kept ones too, so that a host can build a scene from nothing.

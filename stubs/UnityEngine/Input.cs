@@ -21,19 +21,21 @@ namespace UnityEngine
     /// </summary>
     public static class Input
     {
-        static HashSet<string> _held = new HashSet<string>(), _last = new HashSet<string>();
+        static HashSet<string> _next = new HashSet<string>(), _held = new HashSet<string>(), _last = new HashSet<string>();
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 acceleration;
         public static Compass compass = new Compass();
 
+        /// <summary>The keys held from the next frame on.</summary>
         public static void SetHeld(params string[] names)
         {
-            _held = new HashSet<string>(names);
+            _next = new HashSet<string>(names);
         }
 
-        internal static void EndFrame()
+        internal static void BeginFrame()
         {
-            _last = new HashSet<string>(_held);
+            _last = _held;
+            _held = new HashSet<string>(_next);
         }
 
         public static bool GetKey(string name) { return _held.Contains(name); }

@@ -173,6 +173,11 @@ namespace UnityEngine
             }
         }
 
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.Find(go => go.name == name && go.activeInHierarchy);
+        }
+
         public static GameObject FindGameObjectWithTag(string tag)
         {
             GameObject[] found = FindGameObjectsWithTag(tag);
