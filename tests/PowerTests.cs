@@ -106,6 +106,7 @@ public class PowerTests : GameTest
         slider.sliderPane = new GameObject("Pane");
         slider.poweredObjects = new Powerable[] { light };
         slider._powered = true;
+        Frames(1);
         return slider;
     }
 
@@ -122,7 +123,6 @@ public class PowerTests : GameTest
     {
         PowerColorChange light;
         PowerSlider slider = Slider(out light);
-        Frames(1);
         Drag(slider, -1f);
         Assert.True(light.powered);
         Assert.True(slider.GetComponent<GvrAudioSource>().isPlaying);
@@ -139,7 +139,6 @@ public class PowerTests : GameTest
     {
         PowerColorChange light;
         PowerSlider slider = Slider(out light);
-        Frames(1);
         Drag(slider, -5f);
         Assert.Equal(-2f, slider.transform.localPosition.x, 1);
         Frames(290);
