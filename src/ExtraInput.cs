@@ -68,8 +68,9 @@ public class ExtraInput : MonoBehaviour
 		// The magnet flags only refresh while useMagnet is on; otherwise they keep their last
 		// value.
 		if (useMagnet) {
+			bool wasDown = magnetData.IsDown ();
 			magnetData.Update ();
-			if (magnetData.IsDown () && !_magnetJustDown) {
+			if (magnetData.IsDown () && !wasDown) {
 				_magnetJustDown = true;
 			} else {
 				_magnetJustDown = false;

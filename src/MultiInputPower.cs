@@ -19,8 +19,8 @@ public class MultiInputPower : Powerable
 	void Start ()
     {
         mrenderer = GetComponent<MeshRenderer>();
-		// Pushes the starting state to every output, so outputs match even when curPowerCount
-		// starts preset in the inspector.
+		// Powers every output when curPowerCount starts preset in the inspector. As in Unpower, only
+		// a gate that was powered sends Unpower, so a chained gate gets no unpaired Unpower.
 		if(curPowerCount >= powerCount)
         {
             SendPower();
@@ -29,7 +29,10 @@ public class MultiInputPower : Powerable
         }
         else
         {
-            UnpowerAll();
+            if (powered)
+            {
+                UnpowerAll();
+            }
             mrenderer.material.color = unpoweredColor;
             powered = false;
         }
@@ -45,7 +48,7 @@ public class MultiInputPower : Powerable
         // Power and Unpower must come in pairs; an extra Unpower drives the count below zero and
         // later inputs then fall short.
         curPowerCount++;
-        if (curPowerCount >= powerCount)
+        if (curPowerCount >= powerCount && !powered)
         {
             powered = true;
             SendPower();
@@ -56,9 +59,8 @@ public class MultiInputPower : Powerable
     public override void Unpower()
     {
         curPowerCount--;
-        // Below the threshold every Unpower re-sends Unpower to all outputs, not only the first
-        // one that crosses it.
-        if (curPowerCount < powerCount)
+        // Outputs hear only the crossing below the threshold, not each Unpower under it.
+        if (curPowerCount < powerCount && powered)
         {
             powered = false;
             UnpowerAll();

@@ -126,10 +126,14 @@ public class Player : MonoBehaviour
         ExtraInput.useTouchpad = Options.daydreamTouchpad;
         ExtraInput.allowHorizontal = Options.joystickHorizontalMovement;
 
-        // Walking in place is only switched on here, never off when the touchpad is chosen.
+        // Walking in place is on unless the touchpad is chosen.
         if(!Options.daydreamTouchpad)
         {
             _wipController.wipEnabled = true;
+        }
+        else
+        {
+            _wipController.wipEnabled = false;
         }
     }
 }

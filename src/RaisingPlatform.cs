@@ -46,10 +46,13 @@ public class RaisingPlatform : Powerable {
         // Unpower.
         transform.localPosition = Vector3.MoveTowards(transform.localPosition, _targetPos, _curSpeed * Time.deltaTime);
         // The moving sound plays until within 0.1 of the target, a looser tolerance than the 0.01
-        // used by IsPlatformRaised.
+        // used by IsPlatformRaised. It starts once, not again each step.
         if (Vector3.Distance(transform.localPosition, _targetPos) > 0.1f)
 		{
-            _audio.Play();
+            if (!_audio.isPlaying)
+            {
+                _audio.Play();
+            }
         }
 		else
 		{

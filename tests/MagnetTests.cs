@@ -20,6 +20,8 @@ public class MagnetTests : GameTest
         Frames(1);
         Assert.Equal(1, PlayerPrefs.GetInt("useMagnet"));
         Assert.True(ExtraInput.useMagnet);
+        Frames(1);
+        Assert.False(ExtraInput.ButtonDown());
 
         Input.compass.rawVector = new Vector3(0f, 190f, 0f);
         Frames(1);

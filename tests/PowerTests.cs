@@ -62,21 +62,27 @@ public class PowerTests : GameTest
         new GameObject("Lock").transform.parent = door.transform;
         door.lineMaterials = new MeshRenderer[0];
         door.slider = Powered<PowerSlider>();
+        MultiInputPower next = Make<MultiInputPower>();
+        next.gameObject.AddComponent<MeshRenderer>();
+        next.powerCount = 1;
         MultiInputPower gate = Make<MultiInputPower>();
         gate.gameObject.AddComponent<MeshRenderer>();
         gate.powerCount = 2;
-        gate.poweredObjects = new Powerable[] { swap, platform, door };
+        gate.poweredObjects = new Powerable[] { swap, platform, door, next };
         Frames(1);
 
         gate.Power();
         Assert.False(swap.powered || platform.powered || door.powered);
         gate.Power();
-        Assert.True(swap.powered && platform.powered && door.powered && door.slider._powered);
+        Assert.True(swap.powered && platform.powered && door.powered && door.slider._powered && next.powered);
+        gate.Power();
+        gate.Unpower();
+        Assert.Equal(1, next.curPowerCount);
         Assert.Equal(1f, swap.GetComponent<MeshRenderer>().material.color.g);
 
         platformZone.gameObject.SendMessage("OnTriggerEnter", Make<Collider>("raisingplatform"));
         Frames(10);
-        Assert.True(platform.GetComponent<GvrAudioSource>().isPlaying);
+        Assert.True(platform.GetComponent<GvrAudioSource>().isPlaying && platform.GetComponent<GvrAudioSource>().time > 0.1f);
         Frames(40);
         Assert.Equal(3f, platform.transform.localPosition.z, 3);
         Assert.False(platform.GetComponent<GvrAudioSource>().isPlaying);
@@ -93,7 +99,9 @@ public class PowerTests : GameTest
         Assert.True(door.transform.localScale.x > 4f);
 
         gate.Unpower();
-        Assert.False(swap.powered || platform.powered || door.powered || door.slider._powered);
+        Assert.False(swap.powered || platform.powered || door.powered || door.slider._powered || next.powered);
+        gate.Unpower();
+        Assert.Equal(0, next.curPowerCount);
         Frames(30);
         Assert.Equal(0f, platform.transform.localPosition.z, 3);
     }
