@@ -63,23 +63,19 @@ public class Options : MonoBehaviour
             else
             {
                 buttonText.text = "press a button";
-                string s = "";
                 // The scan does not stop on a hit, so if several buttons are held the last one in
                 // the loop order is kept.
                 for (int j = 1; j < 4; j++)
                 {
                     for (int i = 0; i < 19; i++)
                     {
+                        string buttonName = "joystick " + j + " button " + i;
+                        if (Input.GetKey(buttonName))
                         {
-                            string myString = "joystick " + j + " button " + i;
-                            if (Input.GetKey(myString))
-                            {
-                                waitingForInput = false;
-                                buttonText.text = myString;
-                                s = myString;
-                                PlayerPrefs.SetString("button", s);
-                                ExtraInput.joystickButton = myString;
-                            }
+                            waitingForInput = false;
+                            buttonText.text = buttonName;
+                            PlayerPrefs.SetString("button", buttonName);
+                            ExtraInput.joystickButton = buttonName;
                         }
                     }
                 }
