@@ -170,10 +170,9 @@ public class PowerSlider : MonoBehaviour
                 _isDragging = false;
                   
                 float distX = Mathf.Abs(transform.localPosition.x - _initialPos.x);      
-                float distMax = xDist;                 
                 // xDist must be positive. The time is the dragged fraction times timeAmount. With
                 // xDist 2 and timeAmount 5, a 1-unit drag gives 2.5 seconds.
-                float t = distX / distMax;
+                float t = distX / xDist;
 
                 _timer = t * timeAmount;
 
