@@ -19,7 +19,7 @@ public class PlayVideo : MonoBehaviour {
 	void LoadFrames() {
         _frames = Resources.LoadAll<Texture>("tutorialvid");
         // Clip length in seconds, e.g. 90 frames at 30 fps gives 3 seconds.
-        _timeLength = (float)_frames.Length / (float)frameRate;
+        _timeLength = (float)_frames.Length / frameRate;
         _interval = 1.0f / frameRate;
     }
 
